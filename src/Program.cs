@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Web.Administration;
+
+namespace removeSelfService
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            try
+            {
+                // The site application is removed only when the pool exists; with no pool, nothing
+                // is changed.
+                if (PoolExists())
+                {
+                    ResetWebsite();
+
+                }
+
+            }
+            catch (Exception FAT)
+            {
+                // Only the message is printed; the process still exits normally.
+                Console.WriteLine(FAT.Message);
+            }
+        }
+
+        static bool PoolExists()
+        {
+            bool boo = false;
+            using (ServerManager manager = new ServerManager())
+            {
+                boo = manager.ApplicationPools.Any(t => t.Name == "SelfServiceAPPPool");
+            }
+
+            return boo;
+        }
+        public static void DeleteApplicationPool()
+        {
+
+            ServerManager manager = new ServerManager();
+            ApplicationPool s = manager.ApplicationPools["SelfServiceAPPPool"];
+            manager.ApplicationPools.Remove(s);
+            manager.CommitChanges();
+        }
+
+        static void DeleteWebsite()
+        {
+            ServerManager manager = new ServerManager();
+            Site f = manager.Sites["Default Web Site"];
+            Microsoft.Web.Administration.Application app =
+                f.Applications["/SelfService"];
+            f.Applications.Remove(app);
+            manager.CommitChanges();
+        }
+        static void ResetWebsite()
+        {
+            // The application goes first, so the pool is not deleted while the application still
+            // refers to it.
+            DeleteWebsite();
+            // Each step opens its own ServerManager and commits separately, so the pool is looked
+            // up again after the application removal.
+            if (PoolExists())
+            {
+                DeleteApplicationPool();
+            }
+
+        }
+    }
+}
