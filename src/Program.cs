@@ -40,7 +40,7 @@ namespace removeSelfService
         public static void DeleteApplicationPool()
         {
 
-            ServerManager manager = new ServerManager();
+            using ServerManager manager = new ServerManager();
             ApplicationPool s = manager.ApplicationPools["SelfServiceAPPPool"];
             manager.ApplicationPools.Remove(s);
             manager.CommitChanges();
@@ -48,11 +48,14 @@ namespace removeSelfService
 
         static void DeleteWebsite()
         {
-            ServerManager manager = new ServerManager();
+            using ServerManager manager = new ServerManager();
             Site f = manager.Sites["Default Web Site"];
             Microsoft.Web.Administration.Application app =
-                f.Applications["/SelfService"];
-            f.Applications.Remove(app);
+                f?.Applications["/SelfService"];
+            if (app != null)
+            {
+                f.Applications.Remove(app);
+            }
             manager.CommitChanges();
         }
         static void ResetWebsite()

@@ -34,7 +34,7 @@ namespace Microsoft.Web.Administration
     public class ConfigurationElement
     {
         public XElement Element;
-        public string Key;
+        public string Name;
     }
 
     public class ConfigurationElementCollection<T> : List<T> where T : ConfigurationElement, new()
@@ -43,11 +43,11 @@ namespace Microsoft.Web.Administration
         {
             foreach (XElement element in elements)
             {
-                Add(new T { Element = element, Key = (string)element.Attribute(key) });
+                Add(new T { Element = element, Name = (string)element.Attribute(key) });
             }
         }
 
-        public T this[string key] => Find(t => t.Key == key);
+        public T this[string key] => Find(t => t.Name == key);
 
         public new void Remove(T element)
         {
@@ -58,7 +58,6 @@ namespace Microsoft.Web.Administration
 
     public class ApplicationPool : ConfigurationElement
     {
-        public string Name => Key;
     }
 
     public class Site : ConfigurationElement
