@@ -29,13 +29,10 @@ namespace removeSelfService
 
         static bool PoolExists()
         {
-            bool boo = false;
             using (ServerManager manager = new ServerManager())
             {
-                boo = manager.ApplicationPools.Any(t => t.Name == "SelfServiceAPPPool");
+                return manager.ApplicationPools.Any(t => t.Name == "SelfServiceAPPPool");
             }
-
-            return boo;
         }
         public static void DeleteApplicationPool()
         {
