@@ -20,10 +20,10 @@ namespace removeSelfService
                 }
 
             }
-            catch (Exception FAT)
+            catch (Exception ex)
             {
                 // Only the message is printed; the process still exits normally.
-                Console.WriteLine(FAT.Message);
+                Console.WriteLine(ex.Message);
             }
         }
 
