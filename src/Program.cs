@@ -38,20 +38,20 @@ namespace removeSelfService
         {
 
             using ServerManager manager = new ServerManager();
-            ApplicationPool s = manager.ApplicationPools["SelfServiceAPPPool"];
-            manager.ApplicationPools.Remove(s);
+            ApplicationPool pool = manager.ApplicationPools["SelfServiceAPPPool"];
+            manager.ApplicationPools.Remove(pool);
             manager.CommitChanges();
         }
 
         static void DeleteWebsite()
         {
             using ServerManager manager = new ServerManager();
-            Site f = manager.Sites["Default Web Site"];
+            Site site = manager.Sites["Default Web Site"];
             Microsoft.Web.Administration.Application app =
-                f?.Applications["/SelfService"];
+                site?.Applications["/SelfService"];
             if (app != null)
             {
-                f.Applications.Remove(app);
+                site.Applications.Remove(app);
             }
             manager.CommitChanges();
         }
